@@ -1,57 +1,19 @@
 using System;
 using System.Collections.ObjectModel;
 
-public class Department : BaseBusinessObject
+public partial class Department : BaseBusinessObject
 {
-    private int _ID;
-    private string _Name;
-    private bool _Disabled;
-
     public Department()
     {
-        _ID = -1;
+        _id = -1;
     }
 
     public Department(int ID)
     {
         if (ID < 1) throw new ArgumentException("Invalid ID");
-        _ID = ID;
+        _id = ID;
     }
     
-
-    public int ID
-    {
-        get
-        {            
-            return _ID;
-        }
-        set
-        {           
-            _ID = value;
-        }
-    }
-    public string Name
-    {
-        get
-        {            
-            return _Name;
-        }
-        set
-        {           
-            _Name = value;
-        }
-    }
-    public bool Disabled
-    {
-        get
-        {            
-            return _Disabled;
-        }
-        set
-        {           
-            _Disabled = value;
-        }
-    }
 
     public static Department Load(int id)
     {        

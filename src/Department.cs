@@ -3,7 +3,7 @@ using System.Linq;
 /// <summary>
 /// Contains information about a single department.
 /// </summary>
-public class Department : BaseBusinessObject
+public partial class Department : BaseBusinessObject
 {
     #region Fields
     int _id = -1;

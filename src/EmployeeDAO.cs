@@ -33,7 +33,7 @@ internal class EmployeeDAO : BaseDAO
     employee.OTHourlyPayRate = (reader.GetValue(reader.GetOrdinal("EmployeeOTHourlyPayRate")) as double?).GetValueOrDefault();
     string str = reader.GetValue(reader.GetOrdinal("EmployeePIN")) as string;
     if (str != null && str.Length > 0)
-      employee.PIN = Encryption.DecryptString_Aes(str, "");
+      employee.PIN = Encryption.DecryptString_Aes(str, "KEY_PLACEHOLDER1");
     employee.RegularHoursWeekly = (reader.GetValue(reader.GetOrdinal("EmployeeRegularHoursWeekly")) as double?).GetValueOrDefault();
     employee.RegularHoursDaily = (reader.GetValue(reader.GetOrdinal("EmployeeRegularHoursDaily")) as double?).GetValueOrDefault();
     employee.Disabled = (reader.GetValue(reader.GetOrdinal("EmployeeDisabled")) as bool?).GetValueOrDefault();

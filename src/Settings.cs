@@ -419,17 +419,17 @@ public class Settings : BaseBusinessObject
             {
                 case (int)RoundingDirections.Up:
                     // dates stored as ticks and divided by interval to round up remainder
-                    calcValue = Convert.ToDecimal(time.Ticks + 99) / interval.Ticks;
-                    // Up takes the ceiling of (ticks + 99) / interval: with a 15-minute interval,
+                    calcValue = Convert.ToDecimal(time.Ticks) / interval.Ticks;
+                    // Up takes the ceiling of ticks / interval: with a 15-minute interval,
                     // 08:07 gives 32.47 intervals, raised to 33, which is 08:15, while exactly
                     // 08:00 gives 32 and is kept.
                     if (calcValue != Math.Truncate(calcValue))
                     {
                         // divide with remainder .99999    
-                        decimal test = Convert.ToDecimal((time.Ticks + 99) / interval.Ticks);
+                        decimal test = Convert.ToDecimal(time.Ticks / interval.Ticks);
                         // The long division truncates before the +1 is added, which gives the next
                         // whole interval.
-                        calcValue = (Math.Truncate(Convert.ToDecimal((time.Ticks + 99) / interval.Ticks))) + 1;
+                        calcValue = (Math.Truncate(Convert.ToDecimal(time.Ticks / interval.Ticks))) + 1;
                     }
                     // new DateTime(ticks) has Kind Unspecified, so the input's Kind is not carried
                     // over; the same holds in the other branches.

@@ -12,7 +12,7 @@ internal class SettingsDAO : BaseDAO
         string temp = reader.GetValue(reader.GetOrdinal("SettingsAdminPIN")) as string;
         if(temp != null && temp.Length > 0)
         {
-            item.AdminPIN = Encryption.DecryptString_Aes(temp, "");
+            item.AdminPIN = Encryption.DecryptString_Aes(temp, "SETTINGS_KEY_016");
         }
         else
         {
@@ -58,7 +58,7 @@ internal class SettingsDAO : BaseDAO
         parameter = new OleDbParameter("@AdminPIN", OleDbType.VarWChar); ;
         if(item.AdminPIN != null && item.AdminPIN.Length > 0)
         {
-            parameter.Value = Encryption.EncryptString_Aes(item.AdminPIN, "ENCRYPTION_KEY_PLACEHOLDER");
+            parameter.Value = Encryption.EncryptString_Aes(item.AdminPIN, "SETTINGS_KEY_016");
         }
         else
         {

@@ -17,6 +17,7 @@ internal class SettingsLocalDAO : BaseDAO
     {
                
         EmployeeTimePunch.Properties.Settings.Default.database = item.Database;
+        EmployeeTimePunch.Properties.Settings.Default.Save();
         return item;
     }
 }

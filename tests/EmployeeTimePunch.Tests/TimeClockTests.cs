@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using Xunit;
+
+public class TimeClockTests : TestDatabase
+{
+    static readonly DateTime Monday = new DateTime(2026, 12, 7);
+
+    public TimeClockTests()
+    {
+        SaveSettings(s =>
+        {
+            s.OTDailyEnabled = true;
+            s.OTDaily = 8;
+            s.OTWeeklyEnabled = true;
+            s.OTWeekly = 12;
+        });
+    }
+
+    static EmployeeTime[] Times(int employeeID)
+    {
+        EmployeeTimeQuery query = new EmployeeTimeQuery("EmployeeTime.TimeIn");
+        query.EmployeeTime.EmployeeID = employeeID;
+        return EmployeeTime.GetList(query).ToArray();
+    }
+
+    [Fact]
+    public void ClockInAndOutSplitsHoursIntoDailyAndWeeklyOvertime()
+    {
+        Job job = new Job();
+        job.Name = "Assembly";
+        job = Job.Insert(job);
+        Employee employee = AddEmployee("Ann", "Lee", "1234");
+
+        Employee clockedIn = Employee.ClockIN(employee.ID, job.ID, "start", Monday.AddHours(8));
+        Assert.True(Employee.Load(employee.ID).EmployeeIn);
+        Assert.Equal("Assembly", clockedIn.CurrentEmployeeTime.Job.Name);
+
+        Employee.ClockOUT(employee.ID, Monday.AddHours(18), "done");
+        Employee loaded = Employee.Load(employee.ID);
+        Assert.False(loaded.EmployeeIn);
+        Assert.Equal(10, loaded.CurrentEmployeeTime.TimeHours);
+        Assert.Equal(8, loaded.CurrentEmployeeTime.RegularHours);
+        Assert.Equal(2, loaded.CurrentEmployeeTime.OTHours);
+        Assert.Equal("done", loaded.CurrentEmployeeTime.Comment);
+        Assert.Equal(20, loaded.CurrentEmployeeTime.HourlyPayRate);
+
+        // Tuesday: 6 hours are under the daily limit, but only 4 fit under the weekly 12.
+        Employee.ClockIN(employee.ID, job.ID, "", Monday.AddDays(1).AddHours(8));
+        Employee.ClockOUT(employee.ID, Monday.AddDays(1).AddHours(14), "");
+        EmployeeTime tuesday = Times(employee.ID)[1];
+        Assert.Equal(4, tuesday.RegularHours);
+        Assert.Equal(2, tuesday.OTHours);
+    }
+
+    [Fact]
+    public void ClockOutAfterTheDaysStartSplitsTheShift()
+    {
+        Employee employee = AddEmployee("Bo", "Park", "");
+
+        Employee.ClockIN(employee.ID, 0, "night", Monday.AddHours(22));
+        Employee.ClockOUT(employee.ID, Monday.AddDays(1).AddHours(2.5), "night");
+
+        EmployeeTime[] times = Times(employee.ID);
+        Assert.Equal(2, times.Length);
+        Assert.Equal(Monday.AddDays(1), times[0].TimeOut);
+        Assert.Equal(2, times[0].RegularHours);
+        Assert.Equal(Monday.AddDays(1), times[1].TimeIn);
+        Assert.Equal(2.5, times[1].RegularHours);
+        Assert.False(Employee.Load(employee.ID).EmployeeIn);
+    }
+
+    [Fact]
+    public void ResetHourTotalsRecountsOvertimeAfterAnEditedEntry()
+    {
+        SaveSettings(s => s.OTWeekly = 40);
+        Employee employee = AddEmployee("Cy", "Dunn", "");
+        foreach (int start in new[] { 8, 13 })
+        {
+            EmployeeTime time = new EmployeeTime();
+            time.EmployeeID = employee.ID;
+            time.TimeIn = Monday.AddHours(start);
+            time.TimeOut = Monday.AddHours(start + 4);
+            time.RegularHours = 4;
+            EmployeeTime.Insert(time);
+        }
+
+        EmployeeTime first = EmployeeTime.Load(Times(employee.ID)[0].ID);
+        first.TimeOut = Monday.AddHours(14);
+        EmployeeTime.Update(first);
+        Employee.ResetHourTotals(employee.ID, first.TimeIn);
+
+        EmployeeTime[] times = Times(employee.ID);
+        Assert.Equal(6, times[0].RegularHours);
+        Assert.Equal(0, times[0].OTHours);
+        Assert.Equal(2, times[1].RegularHours);
+        Assert.Equal(2, times[1].OTHours);
+    }
+
+    [Fact]
+    public void ComputerUsageCountsComputersThatEditedTheLastTenDays()
+    {
+        Employee employee = AddEmployee("Di", "Ng", "");
+        Employee.ClockIN(employee.ID, 0, "", DateTime.Now.AddDays(-20));
+        Assert.Equal(0, License.GetComputerUsage());
+
+        Employee.ClockOUT(employee.ID, DateTime.Now.AddDays(-20).AddHours(1), "");
+        Employee.ClockIN(employee.ID, 0, "", DateTime.Now.AddHours(-1));
+        Assert.Equal(1, License.GetComputerUsage());
+        Assert.Equal(Environment.MachineName, Employee.Load(employee.ID).CurrentEmployeeTime.LastComputerEdit);
+    }
+}
