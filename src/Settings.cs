@@ -291,6 +291,20 @@ public class Settings : BaseBusinessObject
         Down = -1,
     }
 
+    /// <summary>
+    /// The values of WeeklyStartDay, numbered as DayOfWeek.
+    /// </summary>
+    public enum WeekDays
+    {
+        Sunday = 0,
+        Monday = 1,
+        Tuesday = 2,
+        Wednesday = 3,
+        Thursday = 4,
+        Friday = 5,
+        Saturday = 6,
+    }
+
     #endregion
 
     #region "Static methods"

@@ -59,13 +59,13 @@ namespace EmployeeTimePunch
                 // matching no case leaves no item selected.
                 switch (_Settings.RoundingDirection)
                 {
-                    case (int)Settings.RoundingEnum.Up:
+                    case (int)Settings.RoundingDirections.Up:
                         cboRoundingDirection.SelectedItem = "Up";
                         break;
-                    case (int)Settings.RoundingEnum.Nearest:
+                    case (int)Settings.RoundingDirections.Nearest:
                         cboRoundingDirection.SelectedItem = "Nearest";
                         break;
-                    case (int)Settings.RoundingEnum.Down:
+                    case (int)Settings.RoundingDirections.Down:
                         cboRoundingDirection.SelectedItem = "Down";
                         break;
                 }
@@ -137,13 +137,13 @@ namespace EmployeeTimePunch
                 {
 
                     case "Up":
-                        _Settings.RoundingDirection = (int)Settings.RoundingEnum.Up;
+                        _Settings.RoundingDirection = (int)Settings.RoundingDirections.Up;
                         break;
                     case "Nearest":
-                        _Settings.RoundingDirection = (int)Settings.RoundingEnum.Nearest;
+                        _Settings.RoundingDirection = (int)Settings.RoundingDirections.Nearest;
                         break;
                     case "Down":
-                        _Settings.RoundingDirection = (int)Settings.RoundingEnum.Down;
+                        _Settings.RoundingDirection = (int)Settings.RoundingDirections.Down;
                         break;
                 }
                 // These boxes are parsed even while their check box is off and they are disabled,
