@@ -3,6 +3,8 @@ using System;
 /// <summary>
 /// Summary description for BaseBusinessObject
 /// </summary>
+// Serializable so that reports can read it as a nested object (Fields!Job.Value.Name).
+[Serializable]
 public class BaseBusinessObject
 {
     public BaseBusinessObject()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 
+[Serializable]
 public partial class Department : BaseBusinessObject
 {
     public Department()

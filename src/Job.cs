@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 
+[Serializable]
 public class Job : BaseBusinessObject
 {
     private int _ID;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 
+[Serializable]
 public class PayType : BaseBusinessObject
 {
     private int _ID;
