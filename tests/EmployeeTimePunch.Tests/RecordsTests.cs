@@ -5,8 +5,6 @@ using Xunit;
 
 public class RecordsTests : TestDatabase
 {
-    static readonly DateTime Monday = new DateTime(2026, 12, 7);
-
     [Fact]
     public void EmployeesAreAddedEditedListedAndDeletedKeepingTheirPin()
     {
@@ -38,9 +36,7 @@ public class RecordsTests : TestDatabase
         Department shop = new Department();
         shop.Name = "Shop";
         shop = Department.Insert(shop);
-        Job job = new Job();
-        job.Name = "Paint";
-        job = Job.Insert(job);
+        Job job = AddJob("Paint");
         PayType holiday = new PayType();
         holiday.Name = "Holiday";
         holiday = PayType.Insert(holiday);
@@ -88,9 +84,7 @@ public class RecordsTests : TestDatabase
     [Fact]
     public void JobsPayTypesAndWorkGroupsAreAddedEditedDisabledAndDeleted()
     {
-        Job job = new Job();
-        job.Name = "Paint";
-        job = Job.Insert(job);
+        Job job = AddJob("Paint");
         job.Name = "Painting";
         Job.Update(job);
         Assert.Equal("Painting", Job.Load(job.ID).Name);
@@ -124,9 +118,7 @@ public class RecordsTests : TestDatabase
     [Fact]
     public void DeletingAJobThatHasTimeEntriesFailsAsJetDoes()
     {
-        Job job = new Job();
-        job.Name = "Paint";
-        job = Job.Insert(job);
+        Job job = AddJob("Paint");
         Employee.ClockIN(AddEmployee("Ann", "Lee", "").ID, job.ID, "", Monday.AddHours(8));
 
         OleDbException error = Assert.Throws<OleDbException>(() => Job.Delete(job.ID));

@@ -85,9 +85,7 @@ public class SettingsTests : TestDatabase
     [Fact]
     public void ChoosingAnotherDatabaseFileIsKeptAndUsed()
     {
-        Job job = new Job();
-        job.Name = "Paint";
-        Job.Insert(job);
+        AddJob("Paint");
         string other = CreateDatabase("other.etpdb");
 
         SettingsLocal local = SettingsLocal.Load();

@@ -11,6 +11,8 @@ using Xunit;
 /// </summary>
 public abstract class TestDatabase : IDisposable
 {
+    protected static readonly DateTime Monday = new DateTime(2026, 12, 7);
+
     protected readonly string Folder = Path.Combine(Path.GetTempPath(), "etp-" + Guid.NewGuid().ToString("N"));
 
     protected TestDatabase()
@@ -50,6 +52,13 @@ public abstract class TestDatabase : IDisposable
         employee.HourlyPayRate = 20;
         employee.OTHourlyPayRate = 30;
         return Employee.Insert(employee);
+    }
+
+    protected static Job AddJob(string name)
+    {
+        Job job = new Job();
+        job.Name = name;
+        return Job.Insert(job);
     }
 
     public void Dispose()

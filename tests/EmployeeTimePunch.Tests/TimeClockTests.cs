@@ -4,8 +4,6 @@ using Xunit;
 
 public class TimeClockTests : TestDatabase
 {
-    static readonly DateTime Monday = new DateTime(2026, 12, 7);
-
     public TimeClockTests()
     {
         SaveSettings(s =>
@@ -27,9 +25,7 @@ public class TimeClockTests : TestDatabase
     [Fact]
     public void ClockInAndOutSplitsHoursIntoDailyAndWeeklyOvertime()
     {
-        Job job = new Job();
-        job.Name = "Assembly";
-        job = Job.Insert(job);
+        Job job = AddJob("Assembly");
         Employee employee = AddEmployee("Ann", "Lee", "1234");
 
         Employee clockedIn = Employee.ClockIN(employee.ID, job.ID, "start", Monday.AddHours(8));
