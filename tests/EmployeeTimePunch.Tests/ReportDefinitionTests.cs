@@ -43,6 +43,9 @@ public class ReportDefinitionTests
         IEnumerable<string> declared = report.Descendants(Rdl + "ReportParameter").Select(p => (string)p.Attribute("Name"));
         Assert.Equal(passed.OrderBy(n => n), declared.OrderBy(n => n));
         Assert.All(passed, p => Assert.Contains("Parameters!" + p + ".Value", text));
+        // The viewer takes a parameter with no prompt as read-only and refuses SetParameters on it.
+        Assert.All(report.Descendants(Rdl + "ReportParameter"),
+            p => Assert.False(string.IsNullOrWhiteSpace((string)p.Element(Rdl + "Prompt")), file + ": " + (string)p.Attribute("Name") + " has no Prompt"));
 
         // Each field reads a public property of the row class, of the type it declares.
         var fieldTypes = new Dictionary<string, Type>();
