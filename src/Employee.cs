@@ -275,7 +275,7 @@ public class Employee: BaseBusinessObject
 		if ((objEmployee.CurrentEmployeeTime.TimeIn < settings.CurrentDailyStart) && (settings.CurrentTime > settings.CurrentDailyStart)) {
 			Employee.ClockOUT(employeeID, settings.CurrentDailyStart, comment);
 			Employee.ClockIN(employeeID, objEmployee.CurrentEmployeeTime.JobID, comment, settings.CurrentDailyStart);
-			Employee.ClockOUT(employeeID, settings.CurrentTime, comment);
+			objEmployee = Employee.ClockOUT(employeeID, settings.CurrentTime, comment);
 		} else {
 			objEmployee.CurrentEmployeeTime.TimeOut = settings.CurrentTime;
 			objEmployee.CurrentEmployeeTime.Comment = comment;
@@ -299,6 +299,11 @@ public class Employee: BaseBusinessObject
 			}
 
 			objEmployee.CurrentEmployeeTime = EmployeeTime.Update(objEmployee.CurrentEmployeeTime);
+
+			// The totals above are those of the clock-out's day and week; recount from the entry's
+			// time in, so its hours count against the day and week it was worked in.
+			Employee.ResetHourTotals(employeeID, objEmployee.CurrentEmployeeTime.TimeIn);
+			objEmployee = Employee.Load(employeeID, settings);
 		}
 
 		return objEmployee;

@@ -132,7 +132,7 @@ public class EmployeeTimeQuery : BaseQuery
 
          if (TimeOutEnd.Year > 1)
          {
-             sb.Append(" AND EmployeeTime.TimeOut < @TimeOutEnd ");
+             sb.Append(" AND EmployeeTime.TimeOut <= @TimeOutEnd ");
          }
 
          return sb.ToString();

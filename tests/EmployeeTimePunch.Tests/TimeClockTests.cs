@@ -53,17 +53,31 @@ public class TimeClockTests : TestDatabase
     public void ClockOutAfterTheDaysStartSplitsTheShift()
     {
         Employee employee = AddEmployee("Bo", "Park", "");
+        Employee.ClockIN(employee.ID, 0, "day", Monday.AddHours(8));
+        Employee.ClockOUT(employee.ID, Monday.AddHours(15), "day");
 
         Employee.ClockIN(employee.ID, 0, "night", Monday.AddHours(22));
-        Employee.ClockOUT(employee.ID, Monday.AddDays(1).AddHours(2.5), "night");
+        Employee returned = Employee.ClockOUT(employee.ID, Monday.AddDays(1).AddHours(2.5), "night");
 
+        // The returned employee is the one the split leaves: out, on the part after midnight.
+        Assert.False(returned.EmployeeIn);
+        Assert.Equal(Monday.AddDays(1), returned.CurrentEmployeeTime.TimeIn);
+
+        // Monday 22:00-24:00 counts against Monday's 7 hours: 1 regular, 1 over the daily 8.
         EmployeeTime[] times = Times(employee.ID);
-        Assert.Equal(2, times.Length);
-        Assert.Equal(Monday.AddDays(1), times[0].TimeOut);
-        Assert.Equal(2, times[0].RegularHours);
-        Assert.Equal(Monday.AddDays(1), times[1].TimeIn);
-        Assert.Equal(2.5, times[1].RegularHours);
+        Assert.Equal(3, times.Length);
+        Assert.Equal(Monday.AddDays(1), times[1].TimeOut);
+        Assert.Equal(1, times[1].RegularHours);
+        Assert.Equal(1, times[1].OTHours);
+        Assert.Equal(Monday.AddDays(1), times[2].TimeIn);
+        Assert.Equal(2.5, times[2].RegularHours);
         Assert.False(Employee.Load(employee.ID).EmployeeIn);
+
+        // A report of Monday holds the part that ends exactly at the period's end.
+        EmployeeTimeQuery monday = new EmployeeTimeQuery();
+        monday.TimeInStart = Monday;
+        monday.TimeOutEnd = Monday.AddDays(1);
+        Assert.Equal(2, EmployeeTime.GetList(monday).Count);
     }
 
     [Fact]
