@@ -280,11 +280,12 @@ namespace EmployeeTimePunch
                     dgEmployees.ItemsSource = _Employees;
                 }
 
-                // Tries to re-select the previous item. With no previous selection, the first row
-                // is chosen, which fires SelectionChanged and fills the details pane.
+                // Tries to re-select the previous employee, found by ID among the new objects. With
+                // no previous selection, the first row is chosen, which fires SelectionChanged and
+                // fills the details pane.
                 if (emp != null)
                 {
-                    dgEmployees.SelectedItem = emp;
+                    dgEmployees.SelectedItem = _Employees.FirstOrDefault(x => x.ID == ((Employee)emp).ID);
                 }
                 else
                 {
@@ -563,7 +564,8 @@ namespace EmployeeTimePunch
         }
 
         /// <summary>
-        /// Reloads the grid only when the editor returns true.
+        /// The grid is reloaded after the time entry window closes, since entries may have been
+        /// added, edited or deleted there.
         /// </summary>
         private void MenuEmployeeTimes_Click(object sender, RoutedEventArgs e)
         {
@@ -571,10 +573,9 @@ namespace EmployeeTimePunch
             {
                 wdwEmployeeTimes wdwEmployeeTimes = new wdwEmployeeTimes();
 
-                if (wdwEmployeeTimes.ShowDialog() == true)
-                {
-                    BindData();
-                }
+                wdwEmployeeTimes.ShowDialog();
+
+                BindData();
             }
         }
 
@@ -736,23 +737,22 @@ namespace EmployeeTimePunch
             }
             catch (OleDbException exception)
             {
-                // For these two OLE DB error codes, the settings dialog is opened again so a
-                // different database file can be chosen. If that is saved, the grid is reloaded
-                // from it.
+                // For these two OLE DB error codes, the settings dialog is opened again, without
+                // settings since the database cannot give them, so a different database file can
+                // be chosen. If that is saved, settings and the grid are loaded from it.
                 if (exception.ErrorCode == -2147467259 || exception.ErrorCode == -2147217843)
                 {
                     System.Windows.MessageBox.Show("There is a problem with the database, please change the database on the data tab to a valid database file.");
 
                     dlgSettings dlgSettings2 = new dlgSettings();
-                    dlgSettings2._Settings = Settings.Load();
                     dlgSettings2._SettingsLocal = SettingsLocal.Load();
 
                     bool? result = dlgSettings2.ShowDialog();
 
                     if (result == true)
                     {
-                        _Settings = Settings.Update(dlgSettings2._Settings);
                         SettingsLocal.Update(dlgSettings2._SettingsLocal);
+                        _Settings = Settings.Load();
 
                         BindData();
                     }

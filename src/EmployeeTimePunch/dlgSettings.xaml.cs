@@ -35,7 +35,8 @@ namespace EmployeeTimePunch
 
         private void OnLoad(object sender, RoutedEventArgs e)
         {
-            int ComputerUsage = License.GetComputerUsage();
+            // Without _Settings the database may be unusable, so it is not queried.
+            int ComputerUsage = _Settings != null ? License.GetComputerUsage() : 0;
             LoadValuesToForm();
         }
 

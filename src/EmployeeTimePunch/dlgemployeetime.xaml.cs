@@ -30,6 +30,9 @@ namespace EmployeeTimePunch
         private void LoadValuesToForm()
         {
             chkManualHours.IsChecked = false;
+            // The box starts unchecked, so setting it raises no Checked event; the hours boxes are
+            // set read-only directly.
+            chkManualHours_Checked(chkManualHours, null);
 
             // The employee cannot be changed here; only the name is shown.
             txtName.Text = this.EmployeeTime.NameFirstLast;

@@ -33,6 +33,9 @@ namespace EmployeeTimePunch
         private void LoadValuesToForm()
         {
             chkManualHours.IsChecked = false;
+            // The box starts unchecked, so setting it raises no Checked event; the hours boxes are
+            // set read-only directly.
+            chkManualHours_Checked(chkManualHours, null);
 
             // Only enabled staff can be chosen, so a record whose EmployeeID is not among them
             // opens with no employee selected. Setting SelectedValue here raises
