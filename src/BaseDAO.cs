@@ -35,9 +35,14 @@ public abstract class BaseDAO
         OleDbConnection conn = new OleDbConnection(GetConnectionString());
         conn.Open();
         OleDbCommand cmd = new OleDbCommand(SQL, conn);
-        int result = cmd.ExecuteNonQuery();
-        conn.Close();
-        return result;
+        try
+        {
+            return cmd.ExecuteNonQuery();
+        }
+        finally
+        {
+            conn.Close();
+        }
     }
     protected static OleDbCommand ExecuteNonQuery(string SQL, ArrayList Params)
     {
@@ -48,8 +53,14 @@ public abstract class BaseDAO
         {
             cmd.Parameters.Add(p);
         }
-        int result = cmd.ExecuteNonQuery();
-        conn.Close();
+        try
+        {
+            cmd.ExecuteNonQuery();
+        }
+        finally
+        {
+            conn.Close();
+        }
         return cmd;
     }
     protected static int ExecuteInsert(string SQL, ArrayList Params)
@@ -61,11 +72,16 @@ public abstract class BaseDAO
         {
             cmd.Parameters.Add(p);
         }
-        cmd.ExecuteNonQuery();
-        cmd.CommandText = "Select @@Identity";
-        int result = int.Parse(cmd.ExecuteScalar().ToString());
-        conn.Close();
-        return result;
+        try
+        {
+            cmd.ExecuteNonQuery();
+            cmd.CommandText = "Select @@Identity";
+            return int.Parse(cmd.ExecuteScalar().ToString());
+        }
+        finally
+        {
+            conn.Close();
+        }
     }
     protected static OleDbDataReader ExecuteReader(string SQL)
     {
@@ -94,7 +110,14 @@ public abstract class BaseDAO
         {
             cmd.Parameters.Add(p);
         }
-        return cmd.ExecuteScalar();
+        try
+        {
+            return cmd.ExecuteScalar();
+        }
+        finally
+        {
+            conn.Close();
+        }
     }
     #endregion
 }

@@ -40,14 +40,19 @@ internal class SettingsDAO : BaseDAO
 
         Settings item = null;
 
-        if (DataReader.Read())
+        try
         {
-            item = GetFromReader(DataReader);
+            if (DataReader.Read())
+            {
+                item = GetFromReader(DataReader);
+            }
         }
-
-        if (DataReader != null && !DataReader.IsClosed)
+        finally
         {
-            DataReader.Close();
+            if (DataReader != null && !DataReader.IsClosed)
+            {
+                DataReader.Close();
+            }
         }
         return item;
     }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -118,5 +119,9 @@ public class TimeClockTests : TestDatabase
         Employee.ClockIN(employee.ID, 0, "", DateTime.Now.AddHours(-1));
         Assert.Equal(1, License.GetComputerUsage());
         Assert.Equal(Environment.MachineName, Employee.Load(employee.ID).CurrentEmployeeTime.LastComputerEdit);
+
+        // The count's connection is closed again, so no handle on the database file stays open.
+        string database = Path.Combine(Folder, "test.etpdb");
+        Assert.DoesNotContain(database, Directory.GetFiles("/proc/self/fd").Select(fd => new FileInfo(fd).LinkTarget));
     }
 }
