@@ -62,28 +62,48 @@ namespace EmployeeTimePunch
         {
             InitializeComponent();
 
-            // Only InvalidCastException is caught here; the finally block always restores the
-            // cursor, even if startup fails.
-            try
+            // InvalidCastException and database errors are caught here; the finally block always
+            // restores the cursor, even if startup fails. A database that cannot be read opens the
+            // settings dialog without settings, as System Settings does, so another file can be
+            // chosen and startup runs again with it; without a choice the program closes.
+            bool retry;
+            do
             {
-                _Settings = Settings.Load();
+                retry = false;
+                try
+                {
+                    _Settings = Settings.Load();
 
-                checkLicense();
+                    checkLicense();
 
-                Mouse.OverrideCursor = Cursors.AppStarting;
+                    Mouse.OverrideCursor = Cursors.AppStarting;
 
-                BindData();
+                    BindData();
 
-                timer = new System.Windows.Threading.DispatcherTimer();
-                timer.Tick += new EventHandler(Timer_Tick);
-                // A one-second interval keeps the seconds of the displayed time current.
-                timer.Interval = new TimeSpan(0, 0, 1);
-                timer.Start();   
-            }
-            catch (InvalidCastException e)
-            { MessageBox.Show(e.Message); }
-            finally
-            { Mouse.OverrideCursor = null; }
+                    timer = new System.Windows.Threading.DispatcherTimer();
+                    timer.Tick += new EventHandler(Timer_Tick);
+                    // A one-second interval keeps the seconds of the displayed time current.
+                    timer.Interval = new TimeSpan(0, 0, 1);
+                    timer.Start();   
+                }
+                catch (InvalidCastException e)
+                { MessageBox.Show(e.Message); }
+                catch (OleDbException)
+                {
+                    MessageBox.Show("There is a problem with the database, please change the database on the data tab to a valid database file.");
+
+                    dlgSettings dlgSettings = new dlgSettings();
+                    dlgSettings._SettingsLocal = SettingsLocal.Load();
+
+                    retry = dlgSettings.ShowDialog() == true;
+                    if (retry)
+                        SettingsLocal.Update(dlgSettings._SettingsLocal);
+                    else
+                        Application.Current.Shutdown();
+                }
+                finally
+                { Mouse.OverrideCursor = null; }
+            } while (retry);
         }
 
         /// <summary>
@@ -94,10 +114,11 @@ namespace EmployeeTimePunch
             this.txtTime.Text = System.DateTime.Now.ToString("T");
             this.txtDate.Text = System.DateTime.Now.ToLongDateString();
 
-            // This compares the minutes part of the elapsed time. BindData resets _RefreshDateTime
-            // before anything else, so in steady running the list reloads about every five
-            // minutes, e.g. started at 9:00:00, reloaded at 9:05:00.
-            if (System.DateTime.Now.Subtract(_RefreshDateTime).Minutes >= 5)
+            // This compares the whole elapsed time in minutes, so a pause of an hour or more still
+            // reloads at the next tick. BindData resets _RefreshDateTime before anything else, so
+            // in steady running the list reloads about every five minutes, e.g. started at
+            // 9:00:00, reloaded at 9:05:00.
+            if (System.DateTime.Now.Subtract(_RefreshDateTime).TotalMinutes >= 5)
             {
                 BindData();
             }
@@ -769,11 +790,11 @@ namespace EmployeeTimePunch
 
         /// <summary>
         /// Opens the time detail report for the selected employee only, after their PIN or the
-        /// admin PIN.
+        /// admin PIN. With no employee selected, as in an empty grid, nothing opens.
         /// </summary>
         private void btnViewTime_Click(object sender, RoutedEventArgs e)
         {
-            if (employeePasswordCheck() == true)
+            if (_SelectedEmployee != null && employeePasswordCheck() == true)
             {
                 wdwReportEmployeeTimeDetail wdwReportEmployeeTimeDetail = new wdwReportEmployeeTimeDetail(_SelectedEmployee.ID);
 

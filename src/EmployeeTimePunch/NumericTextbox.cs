@@ -6,8 +6,7 @@ using System.Windows.Input;
 namespace EmployeeTimePunch
 {
     /// <summary>
-    /// A TextBox that takes only a number: digits, one decimal separator and a leading minus, so
-    /// the dialogs can Convert.ToDouble its text.
+    /// A TextBox that takes only a number: digits, one decimal separator and a leading minus.
     /// </summary>
     public class NumericTextbox : TextBox
     {
@@ -17,7 +16,8 @@ namespace EmployeeTimePunch
         }
 
         // The text the input would make must be empty or a complete number, so typing a minus or a
-        // decimal separator alone is refused and Convert.ToDouble never meets a half-typed number.
+        // decimal separator alone is refused. Deleting can still leave one, or an empty box, so the
+        // dialogs check the text with double.TryParse before they use it.
         private bool IsNumber(string insertedText)
         {
             string text = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, insertedText);

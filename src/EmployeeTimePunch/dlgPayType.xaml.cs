@@ -63,7 +63,6 @@ namespace EmployeeTimePunch
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            LoadValuesFromForm();
             this.DialogResult = false;
             this.Close();
         }

@@ -4,7 +4,8 @@
  * first. On Loaded the values are copied into the controls, with the rounding direction and week
  * start stored as ints but shown as fixed strings that both copy steps translate through the
  * enums. Three check boxes each turn their group of fields on or off, and OK parses the controls
- * back into the same two objects.
+ * back into the same two objects once the number boxes hold numbers; Cancel leaves both as they
+ * were.
  */
 using System;
 using Microsoft.Win32;
@@ -148,9 +149,7 @@ namespace EmployeeTimePunch
                         break;
                 }
                 // These boxes are parsed even while their check box is off and they are disabled,
-                // so they must still hold numbers; int.Parse and double.Parse throw a
-                // FormatException on other text, which stops the handler before DialogResult is
-                // set.
+                // so they must still hold numbers; btnOK_Click checks that before this runs.
                 _Settings.RoundingMinute = int.Parse(txtRoundingMinutes.Text);
                 _Settings.OTDaily = double.Parse(txtOvertimeDailyHours.Text);
                 _Settings.OTWeekly = double.Parse(txtOvertimeWeeklyHours.Text);
@@ -194,6 +193,16 @@ namespace EmployeeTimePunch
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            int minutes;
+            double hours;
+            if (_Settings != null && (!int.TryParse(txtRoundingMinutes.Text, out minutes)
+                || !double.TryParse(txtOvertimeDailyHours.Text, out hours) || !double.TryParse(txtOvertimeWeeklyHours.Text, out hours)))
+            {
+                MessageBox.Show("You must enter the rounding minutes and overtime hours as numbers.", "Enter Numbers",
+                    MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
+
             LoadValuesFromForm();
             this.DialogResult = true;
             this.Close();
@@ -203,7 +212,6 @@ namespace EmployeeTimePunch
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            LoadValuesFromForm();
             this.DialogResult = false;
             this.Close();
         }

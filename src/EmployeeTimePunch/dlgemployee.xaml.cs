@@ -1,8 +1,8 @@
 /*
  * Edits one Employee record in a modal dialog. The caller sets the Employee field and shows the
  * window, and OnLoad copies the record into the controls. OK copies the controls back into the
- * same object and closes with DialogResult true. Cancel closes with false and leaves the record as
- * it was.
+ * same object once both pay rates hold numbers, and closes with DialogResult true. Cancel closes
+ * with false and leaves the record as it was.
  */
 using System;
 using System.Windows;
@@ -94,6 +94,14 @@ namespace EmployeeTimePunch
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            double number;
+            if (!double.TryParse(txtHourlyPayRate.Text, out number) || !double.TryParse(txtOvertime.Text, out number))
+            {
+                MessageBox.Show("You must enter the pay rates as numbers.", "Enter Numbers",
+                    MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
+
             LoadValuesFromForm();
 
             // DialogResult true tells the caller that Employee now holds the edited values.

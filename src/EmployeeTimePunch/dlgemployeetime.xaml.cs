@@ -1,8 +1,9 @@
 /*
  * Edits an existing shift whose employee is fixed and shown read-only. The caller sets
- * EmployeeTime before showing the window, and OnLoad copies it into the controls. Both buttons
- * copy the controls back into the record before closing, and DialogResult tells the caller which
- * button was pressed. Hours are shown as stored and are not recomputed from the times.
+ * EmployeeTime before showing the window, and OnLoad copies it into the controls. OK copies the
+ * controls back into the record once the rates and hours hold numbers, Cancel leaves it as it
+ * was, and DialogResult tells the caller which button was pressed. Hours are shown as stored and
+ * are not recomputed from the times.
  */
 using System;
 using System.Windows;
@@ -75,6 +76,15 @@ namespace EmployeeTimePunch
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            double number;
+            if (!double.TryParse(txtHourlyPayRate.Text, out number) || !double.TryParse(txtOvertime.Text, out number)
+                || !double.TryParse(txtRegularHours.Text, out number) || !double.TryParse(txtOTHours.Text, out number))
+            {
+                MessageBox.Show("You must enter the pay rates and hours as numbers.", "Enter Numbers",
+                    MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
+
             LoadValuesFromForm();
 
             DialogResult = true;
@@ -83,8 +93,6 @@ namespace EmployeeTimePunch
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            LoadValuesFromForm();
-
             DialogResult = false;
             Close();
         }
@@ -99,22 +107,24 @@ namespace EmployeeTimePunch
 
         private void txtHourlyPayRate_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (txtHourlyPayRate.Text.Length == 0 || txtRegularHours.Text.Length == 0)
+            double rate, hours;
+            if (!double.TryParse(txtHourlyPayRate.Text, out rate) || !double.TryParse(txtRegularHours.Text, out hours))
             {
                 txtRegularPay.Text = string.Format( "{0:c}", 0);
                 return;
             }
 
             // Regular pay is rate times hours, formatted as current-culture currency. For example,
-            // 15 × 8 gives 120, shown as $120.00 under en-US. An empty rate or hours box shows
-            // zero instead.
-            double regPay = Convert.ToDouble(txtHourlyPayRate.Text) * Convert.ToDouble(txtRegularHours.Text);
+            // 15 × 8 gives 120, shown as $120.00 under en-US. An empty rate or hours box, or one
+            // left holding part of a number such as "-", shows zero instead.
+            double regPay = rate * hours;
             txtRegularPay.Text = string.Format( "{0:c}", regPay);
         }
 
         private void txtOvertime_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (txtOvertime.Text.Length == 0 || txtOTHours.Text.Length == 0)
+            double rate, hours;
+            if (!double.TryParse(txtOvertime.Text, out rate) || !double.TryParse(txtOTHours.Text, out hours))
             {
                 txtOTPay.Text = string.Format("{0:c}", 0);
                 return;
@@ -122,7 +132,7 @@ namespace EmployeeTimePunch
 
             // Overtime pay works the same way with the overtime rate and OT hours; for example,
             // 22.5 × 2.5 gives 56.25.
-            double otPay = Convert.ToDouble(txtOvertime.Text) * Convert.ToDouble(txtOTHours.Text);
+            double otPay = rate * hours;
             txtOTPay.Text = string.Format( "{0:c}", otPay);
         }
     }

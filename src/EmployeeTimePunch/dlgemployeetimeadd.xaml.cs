@@ -3,8 +3,9 @@
  * EmployeeTime, and OnLoad fills the combo boxes from lookups and the fields from the record,
  * using the current time for unset clock times. Changing either time picker splits the elapsed
  * hours into regular and overtime hours, using the daily threshold from Settings. Choosing an
- * employee resets the pay rates to that employee's defaults. OK requires an employee, then copies
- * the form back into EmployeeTime, including the employee's name and department.
+ * employee resets the pay rates to that employee's defaults. OK requires an employee and numbers
+ * in the rate and hours boxes, then copies the form back into EmployeeTime, including the
+ * employee's name and department.
  */
 using System;
 using System.Windows;
@@ -81,8 +82,8 @@ namespace EmployeeTimePunch
         private void LoadValuesFromForm()
         {
             // Casts SelectedItem without a check, so an employee must be selected before this
-            // runs; btnOK_Click and btnCancel_Click both test for that first. The employee's name,
-            // department and company ID are copied onto the shift as well.
+            // runs; btnOK_Click tests for that first. The employee's name, department and company
+            // ID are copied onto the shift as well.
             Employee employee = (Employee)cboEmployee.SelectedItem; 
             this.EmployeeTime.EmployeeID = employee.ID;
             this.EmployeeTime.DepartmentID = employee.DepartmentID;
@@ -105,12 +106,19 @@ namespace EmployeeTimePunch
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            double number;
             if (cboEmployee.SelectedValue == null)
             {
                 MessageBox.Show("You must select an Employee.", "Select Employee", 
                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
 
                 cboEmployee.Focus();
+            }
+            else if (!double.TryParse(txtHourlyPayRate.Text, out number) || !double.TryParse(txtOvertime.Text, out number)
+                || !double.TryParse(txtRegularHours.Text, out number) || !double.TryParse(txtOTHours.Text, out number))
+            {
+                MessageBox.Show("You must enter the pay rates and hours as numbers.", "Enter Numbers",
+                    MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
             else
             {
@@ -123,9 +131,6 @@ namespace EmployeeTimePunch
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            if (cboEmployee.SelectedItem != null)
-                LoadValuesFromForm();
-
             DialogResult = false;
             Close();
         }
@@ -138,28 +143,30 @@ namespace EmployeeTimePunch
 
         private void txtHourlyPayRate_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (txtHourlyPayRate.Text.Length == 0 || txtRegularHours.Text.Length == 0)
+            double rate, hours;
+            if (!double.TryParse(txtHourlyPayRate.Text, out rate) || !double.TryParse(txtRegularHours.Text, out hours))
             {
                 txtRegularPay.Text = string.Format( "{0:c}", 0);
                 return;
             }
 
             // Regular pay is rate times hours, formatted as current-culture currency. For example,
-            // 15 × 8 gives 120, shown as $120.00 under en-US. An empty rate or hours box shows
-            // zero instead.
-            double regPay = Convert.ToDouble(txtHourlyPayRate.Text) * Convert.ToDouble(txtRegularHours.Text);
+            // 15 × 8 gives 120, shown as $120.00 under en-US. An empty rate or hours box, or one
+            // left holding part of a number such as "-", shows zero instead.
+            double regPay = rate * hours;
             txtRegularPay.Text = string.Format( "{0:c}", regPay);
         }
 
         private void txtOvertime_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (txtOvertime.Text.Length == 0 || txtOTHours.Text.Length == 0)
+            double rate, hours;
+            if (!double.TryParse(txtOvertime.Text, out rate) || !double.TryParse(txtOTHours.Text, out hours))
             {
                 txtOTPay.Text = string.Format("{0:c}", 0);
                 return;
             }
 
-            double otPay = Convert.ToDouble(txtOvertime.Text) * Convert.ToDouble(txtOTHours.Text);
+            double otPay = rate * hours;
             txtOTPay.Text = string.Format( "{0:c}", otPay);
         }
 

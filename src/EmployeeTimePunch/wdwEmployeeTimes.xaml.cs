@@ -54,7 +54,7 @@ namespace EmployeeTimePunch
         {
             EmployeeTimeQuery query = new EmployeeTimeQuery();
             query.TimeInStart = this.dpStartDate.SelectedDate.GetValueOrDefault();
-            query.TimeInEnd = this.dpEndDate.SelectedDate.GetValueOrDefault();
+            query.TimeInEnd = this.dpEndDate.SelectedDate.GetValueOrDefault().AddDays(1);
             if (cboEmployee.SelectedValue != null) query.EmployeeTime.EmployeeID = (int)this.cboEmployee.SelectedValue;
             if (cboWorkGroup.SelectedValue != null) query.EmployeeTime.DepartmentID = (int)this.cboWorkGroup.SelectedValue;
             if (cboJob.SelectedValue != null) query.EmployeeTime.JobID = (int)this.cboJob.SelectedValue;

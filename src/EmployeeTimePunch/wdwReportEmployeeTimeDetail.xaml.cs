@@ -95,7 +95,7 @@ namespace EmployeeTimePunch
         {
             EmployeeTimeQuery query = new EmployeeTimeQuery();
             query.TimeInStart = this.dpStartDate.SelectedDate.GetValueOrDefault();
-            query.TimeOutEnd = this.dpEndDate.SelectedDate.GetValueOrDefault();
+            query.TimeOutEnd = this.dpEndDate.SelectedDate.GetValueOrDefault().AddDays(1);
             if (_EmployeeID > 0)
             {
                 query.EmployeeTime.EmployeeID = _EmployeeID;

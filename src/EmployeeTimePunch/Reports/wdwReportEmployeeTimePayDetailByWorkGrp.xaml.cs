@@ -63,7 +63,7 @@ namespace EmployeeTimePunch.Reports
         {
             EmployeeTimeQuery query = new EmployeeTimeQuery();
             query.TimeInStart = dpStartDate.SelectedDate.GetValueOrDefault();
-            query.TimeOutEnd = dpEndDate.SelectedDate.GetValueOrDefault();
+            query.TimeOutEnd = dpEndDate.SelectedDate.GetValueOrDefault().AddDays(1);
             if (cboEmployee.SelectedValue != null)
                 query.EmployeeTime.EmployeeID = (int) cboEmployee.SelectedValue;
             if (cboWorkGroup.SelectedValue != null)
