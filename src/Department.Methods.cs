@@ -39,7 +39,7 @@ public partial class Department : BaseBusinessObject
         DepartmentQuery query = new DepartmentQuery("Department.Department");
         
         query.QueryDisabled = true;
-        query.department.Disabled = false;
+        query.Department.Disabled = false;
 
         return GetList(query);
     }

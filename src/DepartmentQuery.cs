@@ -35,7 +35,7 @@ public class DepartmentQuery : BaseQuery
 
     #region Properties
 
-    public Department department
+    public Department Department
     {
         get
         {
@@ -80,11 +80,11 @@ public class DepartmentQuery : BaseQuery
         {
             StringBuilder sb = new StringBuilder();
 
-            if (department.ID > 0)
+            if (Department.ID > 0)
             {
                 sb.Append(" AND department.ID LIKE @departmentID ");
             }
-            if (department.Name != null && department.Name.Length > 0)
+            if (Department.Name != null && Department.Name.Length > 0)
             {
                 sb.Append(" AND department.department LIKE @departmentdepartment ");
             }
@@ -105,19 +105,19 @@ public class DepartmentQuery : BaseQuery
             OleDbParameter p = null;
             ArrayList result = new ArrayList();
 
-            if (department.ID > 0)
+            if (Department.ID > 0)
             {
-                p = new OleDbParameter("@departmentID", department.ID);
+                p = new OleDbParameter("@departmentID", Department.ID);
                 result.Add(p);
             }
-            if (department.Name != null && department.Name.Length > 0)
+            if (Department.Name != null && Department.Name.Length > 0)
             {
-                p = new OleDbParameter("@departmentdepartment", department.Name);
+                p = new OleDbParameter("@departmentdepartment", Department.Name);
                 result.Add(p);
             }
             if (QueryDisabled)
             {
-                p = new OleDbParameter("@departmentDisabled", department.Disabled);
+                p = new OleDbParameter("@departmentDisabled", Department.Disabled);
                 result.Add(p);
             }
 
