@@ -42,20 +42,20 @@ internal class EmployeeDAO : BaseDAO
 
   protected internal static Employee Load(int id, DateTime dayStartTime, DateTime weekStartTime)
   {
-    OleDbParameter parameter = (OleDbParameter) null;
+    OleDbParameter parameter = null;
     ArrayList arrayList = new ArrayList();
-    parameter = new OleDbParameter("@DayTimeTimeINStart", (object) dayStartTime);
-    arrayList.Add((object) parameter);
-    parameter = new OleDbParameter("@DayTimeTimeINEnd", (object) dayStartTime.AddDays(1.0));
-    arrayList.Add((object) parameter);
-    parameter = new OleDbParameter("@WeekTimeTimeINStart", (object) weekStartTime);
-    arrayList.Add((object) parameter);
-    parameter = new OleDbParameter("@WeekTimeTimeINEnd", (object) weekStartTime.AddDays(7.0));
-    arrayList.Add((object) parameter);
-    parameter = new OleDbParameter("@ID", (object) id);
-    arrayList.Add((object) parameter);
+    parameter = new OleDbParameter("@DayTimeTimeINStart", dayStartTime);
+    arrayList.Add(parameter);
+    parameter = new OleDbParameter("@DayTimeTimeINEnd", dayStartTime.AddDays(1.0));
+    arrayList.Add(parameter);
+    parameter = new OleDbParameter("@WeekTimeTimeINStart", weekStartTime);
+    arrayList.Add(parameter);
+    parameter = new OleDbParameter("@WeekTimeTimeINEnd", weekStartTime.AddDays(7.0));
+    arrayList.Add(parameter);
+    parameter = new OleDbParameter("@ID", id);
+    arrayList.Add(parameter);
     BaseDAO.DataReader = BaseDAO.ExecuteReader("SELECT Employee.ID As EmployeeID, Employee.CurrentEmployeeTimeID as EmployeeCurrentEmployeeTimeID, Employee.DepartmentID as EmployeeDepartmentID, Employee.FirstName as EmployeeFirstName, Employee.EmployeeCompanyID as EmployeeEmployeeCompanyID, Employee.LastName as EmployeeLastName, Employee.Address as EmployeeAddress, Employee.City as EmployeeCity, Employee.State as EmployeeState, Employee.Zip as EmployeeZip, Employee.MobilePhone as EmployeeMobilePhone, Employee.HomePhone as EmployeeHomePhone, Employee.SSN as EmployeeSSN, Employee.Email as EmployeeEmail, Employee.HireDate as EmployeeHireDate, Employee.BirthDate as EmployeeBirthDate, Employee.Comment as EmployeeComment, Employee.HourlyPayRate as EmployeeHourlyPayRate, Employee.OTHourlyPayRate as EmployeeOTHourlyPayRate, Employee.PIN as EmployeePIN, Employee.Disabled as EmployeeDisabled , DayTime.SumOfRegularHours AS EmployeeRegularHoursDaily, WeekTime.SumOfRegularHours AS EmployeeRegularHoursWeekly , EmployeeTime.ID As EmployeeTimeID, EmployeeTime.EmployeeID As EmployeeTimeEmployeeID, EmployeeTime.JobID As EmployeeTimeJobID, EmployeeTime.PayTypeID As EmployeeTimePayTypeID, EmployeeTime.DepartmentID As EmployeeTimeDepartmentID, EmployeeTime.FirstName as EmployeeTimeFirstName, EmployeeTime.EmployeeCompanyID as EmployeeTimeEmployeeCompanyID, EmployeeTime.LastName as EmployeeTimeLastName, EmployeeTime.HourlyPayRate as EmployeeTimeHourlyPayRate, EmployeeTime.OTHourlyPayRate as EmployeeTimeOTHourlyPayRate, EmployeeTime.Comment as EmployeeTimeComment, EmployeeTime.TimeIn as EmployeeTimeTimeIn, EmployeeTime.TimeOut as EmployeeTimeTimeOut, EmployeeTime.RegularHours as EmployeeTimeRegularHours, EmployeeTime.OTHours as EmployeeTimeOTHours, EmployeeTime.LastComputerEdit as EmployeeTimeLastComputerEdit, EmployeeTime.LastUserEdit as EmployeeTimeLastUserEdit, EmployeeTime.LastEditDateTime as EmployeeTimeLastEditDateTime , Job.ID As JobID, Job.Job as JobJob, Job.Disabled as JobDisabled , PayType.ID As PayTypeID, PayType.PayType as PayTypePayType, PayType.Disabled as PayTypeDisabled , Department.ID As DepartmentID, Department.Department as DepartmentDepartment, Department.Disabled as DepartmentDisabled  FROM (((((Employee LEFT JOIN (SELECT Sum(EmployeeTime.RegularHours) AS SumOfRegularHours, EmployeeTime.EmployeeID as EmployeeID FROM(EmployeeTime) where(EmployeeTime.TimeIn >= @DayTimeTimeINStart And EmployeeTime.TimeIn < @DayTimeTimeINEnd) GROUP BY EmployeeTime.EmployeeID) AS DayTime ON Employee.ID = DayTime.EmployeeID) LEFT JOIN (SELECT Sum(EmployeeTime.RegularHours) AS SumOfRegularHours, EmployeeTime.EmployeeID as EmployeeID FROM(EmployeeTime) where(EmployeeTime.TimeIn >= @WeekTimeTimeINStart And EmployeeTime.TimeIn < @WeekTimeTimeINEnd) GROUP BY EmployeeTime.EmployeeID) AS WeekTime ON Employee.ID = WeekTime.EmployeeID) LEFT JOIN EmployeeTime ON Employee.CurrentEmployeeTimeID = EmployeeTime.ID) LEFT JOIN Job ON EmployeeTime.JobID = Job.ID) LEFT JOIN PayType ON EmployeeTime.PayTypeID = PayType.ID) LEFT JOIN Department ON Employee.DepartmentID = Department.ID Where Employee.ID = @ID", arrayList);
-    Employee employee = (Employee) null;
+    Employee employee = null;
     if (BaseDAO.DataReader.Read())
     {
       employee = EmployeeDAO.GetFromReader(BaseDAO.DataReader);
@@ -77,16 +77,16 @@ internal class EmployeeDAO : BaseDAO
     ObservableCollection<Employee> observableCollection = new ObservableCollection<Employee>();
     System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
     ArrayList arrayList = new ArrayList();
-    OleDbParameter parameter = (OleDbParameter) null;
-    parameter = new OleDbParameter("@DayTimeTimeINStart", (object) dayStartTime);
-    arrayList.Add((object) parameter);
-    parameter = new OleDbParameter("@DayTimeTimeINEnd", (object) dayStartTime.AddDays(1.0));
-    arrayList.Add((object) parameter);
-    parameter = new OleDbParameter("@WeekTimeTimeINStart", (object) weekStartTime);
-    arrayList.Add((object) parameter);
-    parameter = new OleDbParameter("@WeekTimeTimeINEnd", (object) weekStartTime.AddDays(7.0));
-    arrayList.Add((object) parameter);
-    arrayList.AddRange((ICollection) query.SqlParameters);
+    OleDbParameter parameter = null;
+    parameter = new OleDbParameter("@DayTimeTimeINStart", dayStartTime);
+    arrayList.Add(parameter);
+    parameter = new OleDbParameter("@DayTimeTimeINEnd", dayStartTime.AddDays(1.0));
+    arrayList.Add(parameter);
+    parameter = new OleDbParameter("@WeekTimeTimeINStart", weekStartTime);
+    arrayList.Add(parameter);
+    parameter = new OleDbParameter("@WeekTimeTimeINEnd", weekStartTime.AddDays(7.0));
+    arrayList.Add(parameter);
+    arrayList.AddRange(query.SqlParameters);
     stringBuilder.Append("SELECT Employee.ID As EmployeeID, Employee.CurrentEmployeeTimeID as EmployeeCurrentEmployeeTimeID, Employee.DepartmentID as EmployeeDepartmentID, Employee.FirstName as EmployeeFirstName, Employee.EmployeeCompanyID as EmployeeEmployeeCompanyID, Employee.LastName as EmployeeLastName, Employee.Address as EmployeeAddress, Employee.City as EmployeeCity, Employee.State as EmployeeState, Employee.Zip as EmployeeZip, Employee.MobilePhone as EmployeeMobilePhone, Employee.HomePhone as EmployeeHomePhone, Employee.SSN as EmployeeSSN, Employee.Email as EmployeeEmail, Employee.HireDate as EmployeeHireDate, Employee.BirthDate as EmployeeBirthDate, Employee.Comment as EmployeeComment, Employee.HourlyPayRate as EmployeeHourlyPayRate, Employee.OTHourlyPayRate as EmployeeOTHourlyPayRate, Employee.PIN as EmployeePIN, Employee.Disabled as EmployeeDisabled , DayTime.SumOfRegularHours AS EmployeeRegularHoursDaily, WeekTime.SumOfRegularHours AS EmployeeRegularHoursWeekly , EmployeeTime.ID As EmployeeTimeID, EmployeeTime.EmployeeID As EmployeeTimeEmployeeID, EmployeeTime.JobID As EmployeeTimeJobID, EmployeeTime.PayTypeID As EmployeeTimePayTypeID, EmployeeTime.DepartmentID As EmployeeTimeDepartmentID, EmployeeTime.FirstName as EmployeeTimeFirstName, EmployeeTime.EmployeeCompanyID as EmployeeTimeEmployeeCompanyID, EmployeeTime.LastName as EmployeeTimeLastName, EmployeeTime.HourlyPayRate as EmployeeTimeHourlyPayRate, EmployeeTime.OTHourlyPayRate as EmployeeTimeOTHourlyPayRate, EmployeeTime.Comment as EmployeeTimeComment, EmployeeTime.TimeIn as EmployeeTimeTimeIn, EmployeeTime.TimeOut as EmployeeTimeTimeOut, EmployeeTime.RegularHours as EmployeeTimeRegularHours, EmployeeTime.OTHours as EmployeeTimeOTHours, EmployeeTime.LastComputerEdit as EmployeeTimeLastComputerEdit, EmployeeTime.LastUserEdit as EmployeeTimeLastUserEdit, EmployeeTime.LastEditDateTime as EmployeeTimeLastEditDateTime , Job.ID As JobID, Job.Job as JobJob, Job.Disabled as JobDisabled , PayType.ID As PayTypeID, PayType.PayType as PayTypePayType, PayType.Disabled as PayTypeDisabled , Department.ID As DepartmentID, Department.Department as DepartmentDepartment, Department.Disabled as DepartmentDisabled  FROM (((((Employee LEFT JOIN (SELECT Sum(EmployeeTime.RegularHours) AS SumOfRegularHours, EmployeeTime.EmployeeID as EmployeeID FROM(EmployeeTime) where(EmployeeTime.TimeIn >= @DayTimeTimeINStart And EmployeeTime.TimeIn < @DayTimeTimeINEnd) GROUP BY EmployeeTime.EmployeeID) AS DayTime ON Employee.ID = DayTime.EmployeeID) LEFT JOIN (SELECT Sum(EmployeeTime.RegularHours) AS SumOfRegularHours, EmployeeTime.EmployeeID as EmployeeID FROM(EmployeeTime) where(EmployeeTime.TimeIn >= @WeekTimeTimeINStart And EmployeeTime.TimeIn < @WeekTimeTimeINEnd) GROUP BY EmployeeTime.EmployeeID) AS WeekTime ON Employee.ID = WeekTime.EmployeeID) LEFT JOIN EmployeeTime ON Employee.CurrentEmployeeTimeID = EmployeeTime.ID) LEFT JOIN Job ON EmployeeTime.JobID = Job.ID) LEFT JOIN PayType ON EmployeeTime.PayTypeID = PayType.ID) LEFT JOIN Department ON Employee.DepartmentID = Department.ID Where 1 =1 ");
     stringBuilder.Append(query.SqlWhereClause);
     stringBuilder.Append(query.SqlOrderByClause);
@@ -108,124 +108,124 @@ internal class EmployeeDAO : BaseDAO
   protected internal static Employee Save(Employee item)
   {
     ArrayList arrayList = new ArrayList();
-    OleDbParameter parameter = (OleDbParameter) null;
+    OleDbParameter parameter = null;
     parameter = new OleDbParameter("@CurrentEmployeeTimeID", OleDbType.Integer);
     if (item.CurrentEmployeeTimeID > 0)
-      parameter.Value = (object) item.CurrentEmployeeTimeID;
+      parameter.Value = item.CurrentEmployeeTimeID;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@DepartmentID", OleDbType.Integer);
     if (item.DepartmentID > 0)
-      parameter.Value = (object) item.DepartmentID;
+      parameter.Value = item.DepartmentID;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@FirstName", OleDbType.VarWChar, 50);
     if (item.FirstName != null && item.FirstName.Length > 0)
-      parameter.Value = (object) item.FirstName;
+      parameter.Value = item.FirstName;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@EmployeeCompanyID", OleDbType.VarWChar, 50);
     if (item.EmployeeCompanyID != null && item.EmployeeCompanyID.Length > 0)
-      parameter.Value = (object) item.EmployeeCompanyID;
+      parameter.Value = item.EmployeeCompanyID;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@LastName", OleDbType.VarWChar, 50);
     if (item.LastName != null && item.LastName.Length > 0)
-      parameter.Value = (object) item.LastName;
+      parameter.Value = item.LastName;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@Address", OleDbType.VarWChar, 100);
     if (item.Address != null && item.Address.Length > 0)
-      parameter.Value = (object) item.Address;
+      parameter.Value = item.Address;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@City", OleDbType.VarWChar, 50);
     if (item.City != null && item.City.Length > 0)
-      parameter.Value = (object) item.City;
+      parameter.Value = item.City;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@State", OleDbType.VarWChar, 2);
     if (item.State != null && item.State.Length > 0)
-      parameter.Value = (object) item.State;
+      parameter.Value = item.State;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@Zip", OleDbType.VarWChar, 15);
     if (item.Zip != null && item.Zip.Length > 0)
-      parameter.Value = (object) item.Zip;
+      parameter.Value = item.Zip;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@HomePhone", OleDbType.VarWChar, 15);
     if (item.HomePhone != null && item.HomePhone.Length > 0)
-      parameter.Value = (object) item.HomePhone;
+      parameter.Value = item.HomePhone;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@MobilePhone", OleDbType.VarWChar, 15);
     if (item.MobilePhone != null && item.MobilePhone.Length > 0)
-      parameter.Value = (object) item.MobilePhone;
+      parameter.Value = item.MobilePhone;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@SSN", OleDbType.VarWChar, 12);
     if (item.SSN != null && item.SSN.Length > 0)
-      parameter.Value = (object) item.SSN;
+      parameter.Value = item.SSN;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@Email", OleDbType.VarWChar, 100);
     if (item.Email != null && item.Email.Length > 0)
-      parameter.Value = (object) item.Email;
+      parameter.Value = item.Email;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@BirthDate", OleDbType.Date);
     if (item.BirthDate.Year > 1)
-      parameter.Value = (object) item.BirthDate;
+      parameter.Value = item.BirthDate;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@HireDate", OleDbType.Date);
     if (item.HireDate.Year > 1)
-      parameter.Value = (object) item.HireDate;
+      parameter.Value = item.HireDate;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@HourlyPayRate", OleDbType.Double);
     if (item.HourlyPayRate > 0.0)
-      parameter.Value = (object) item.HourlyPayRate;
+      parameter.Value = item.HourlyPayRate;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@OTHourlyPayRate", OleDbType.Double);
     if (item.OTHourlyPayRate > 0.0)
-      parameter.Value = (object) item.OTHourlyPayRate;
+      parameter.Value = item.OTHourlyPayRate;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@PIN", OleDbType.VarWChar, 50);
     if (item.PIN != null && item.PIN.Length > 0)
-      parameter.Value = (object) Encryption.EncryptString_Aes(item.PIN, "KEY_PLACEHOLDER1");
+      parameter.Value = Encryption.EncryptString_Aes(item.PIN, "KEY_PLACEHOLDER1");
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@Disabled", OleDbType.Boolean);
-    parameter.Value = (object) item.Disabled;
-    arrayList.Add((object) parameter);
+    parameter.Value = item.Disabled;
+    arrayList.Add(parameter);
     parameter = new OleDbParameter("@Comment", OleDbType.VarWChar, 50);
     if (item.Comment != null && item.Comment.Length > 0)
-      parameter.Value = (object) item.Comment;
+      parameter.Value = item.Comment;
     else
-      parameter.Value = (object) DBNull.Value;
-    arrayList.Add((object) parameter);
+      parameter.Value = DBNull.Value;
+    arrayList.Add(parameter);
     if (item.ID == -1)
     {
       string query = "INSERT INTO Employee (CurrentEmployeeTimeID, DepartmentID, FirstName, EmployeeCompanyID, LastName, Address, City, State, Zip, HomePhone, MobilePhone, SSN, Email, BirthDate, HireDate, HourlyPayRate, OTHourlyPayRate, PIN, Disabled, Comment ) Values(@CurrentEmployeeTimeID, @DepartmentID, @FirstName, @EmployeeCompanyID, @LastName, @Address, @City, @State, @Zip, @HomePhone, @MobilePhone, @SSN, @Email, @BirthDate, @HireDate, @HourlyPayRate, @OTHourlyPayRate, @PIN, @Disabled, @Comment ) ";
@@ -234,8 +234,8 @@ internal class EmployeeDAO : BaseDAO
     else
     {
       OleDbParameter parameter1 = new OleDbParameter("@ID", OleDbType.Numeric);
-      parameter1.Value = (object) item.ID;
-      arrayList.Add((object) parameter1);
+      parameter1.Value = item.ID;
+      arrayList.Add(parameter1);
       string query = "Update Employee Set CurrentEmployeeTimeID = @CurrentEmployeeTimeID, DepartmentID = @DepartmentID, FirstName = @FirstName, EmployeeCompanyID = @EmployeeCompanyID, LastName = @LastName, Address = @Address, City = @City, State = @State, Zip = @Zip, HomePhone = @HomePhone, MobilePhone = @MobilePhone, SSN = @SSN, Email = @Email, BirthDate = @BirthDate, HireDate = @HireDate, HourlyPayRate = @HourlyPayRate, OTHourlyPayRate = @OTHourlyPayRate, PIN = @PIN, Disabled = @Disabled, Comment = @Comment Where ID = @ID";
       BaseDAO.ExecuteNonQuery(query, arrayList);
     }
@@ -246,8 +246,8 @@ internal class EmployeeDAO : BaseDAO
   {
     ArrayList arrayList = new ArrayList();
     OleDbParameter parameter = new OleDbParameter("@ID", OleDbType.Numeric);
-    parameter.Value = (object) id;
-    arrayList.Add((object) parameter);
+    parameter.Value = id;
+    arrayList.Add(parameter);
     BaseDAO.ExecuteNonQuery("Delete from Employee where ID = @ID", arrayList);
     return true;
   }

@@ -45,7 +45,7 @@ public class EmployeeQuery : BaseQuery
     get
     {
       if (this.SortExpression.Length > 0)
-        return string.Format("ORDER BY {0}", (object) this.SortExpression);
+        return string.Format("ORDER BY {0}", this.SortExpression);
       return "";
     }
   }
@@ -81,52 +81,52 @@ public class EmployeeQuery : BaseQuery
   {
     get
     {
-      OleDbParameter oleDbParameter = (OleDbParameter) null;
+      OleDbParameter oleDbParameter = null;
       ArrayList arrayList = new ArrayList();
       if (this.Employee.ID > 0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeID", (object) this.Employee.ID);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeID", this.Employee.ID);
+        arrayList.Add(oleDbParameter);
       }
       if (this.Employee.DepartmentID > 0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeDepartmentID", (object) this.Employee.DepartmentID);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeDepartmentID", this.Employee.DepartmentID);
+        arrayList.Add(oleDbParameter);
       }
       if (this.Employee.FirstName != null && this.Employee.FirstName.Length > 0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeFirstName", (object) this.Employee.FirstName);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeFirstName", this.Employee.FirstName);
+        arrayList.Add(oleDbParameter);
       }
       if (this.Employee.EmployeeCompanyID != null && this.Employee.EmployeeCompanyID.Length > 0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeEmployeeCompanyID", (object) this.Employee.EmployeeCompanyID);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeEmployeeCompanyID", this.Employee.EmployeeCompanyID);
+        arrayList.Add(oleDbParameter);
       }
       if (this.Employee.LastName != null && this.Employee.LastName.Length > 0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeLastName", (object) this.Employee.LastName);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeLastName", this.Employee.LastName);
+        arrayList.Add(oleDbParameter);
       }
       if (this.Employee.HourlyPayRate > 0.0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeHourlyPayRate", (object) this.Employee.HourlyPayRate);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeHourlyPayRate", this.Employee.HourlyPayRate);
+        arrayList.Add(oleDbParameter);
       }
       if (this.Employee.OTHourlyPayRate > 0.0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeOTHourlyPayRate", (object) this.Employee.OTHourlyPayRate);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeOTHourlyPayRate", this.Employee.OTHourlyPayRate);
+        arrayList.Add(oleDbParameter);
       }
       if (this.Employee.PIN != null && this.Employee.PIN.Length > 0)
       {
-        oleDbParameter = new OleDbParameter("@EmployeePIN", (object) this.Employee.PIN);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeePIN", this.Employee.PIN);
+        arrayList.Add(oleDbParameter);
       }
       if (this.QueryDisabled)
       {
-        oleDbParameter = new OleDbParameter("@EmployeeDisabled", (object) this.Employee.Disabled);
-        arrayList.Add((object) oleDbParameter);
+        oleDbParameter = new OleDbParameter("@EmployeeDisabled", this.Employee.Disabled);
+        arrayList.Add(oleDbParameter);
       }
       return arrayList;
     }
