@@ -292,10 +292,10 @@ public class Employee: BaseBusinessObject
 			// Weekly OT
 			if (settings.OTWeeklyEnabled & (objEmployee.CurrentEmployeeTime.RegularHours + objEmployee.RegularHoursWeekly) > settings.OTWeekly) {
 				// Make it so it does not go over the set weekly amount.
-                double orginalP1Regular = objEmployee.CurrentEmployeeTime.RegularHours;
+                double originalRegularHours = objEmployee.CurrentEmployeeTime.RegularHours;
 
 				objEmployee.CurrentEmployeeTime.RegularHours = settings.OTWeekly - objEmployee.RegularHoursWeekly;
-				objEmployee.CurrentEmployeeTime.OTHours = (objEmployee.CurrentEmployeeTime.OTHours + (orginalP1Regular - objEmployee.CurrentEmployeeTime.RegularHours));
+				objEmployee.CurrentEmployeeTime.OTHours = (objEmployee.CurrentEmployeeTime.OTHours + (originalRegularHours - objEmployee.CurrentEmployeeTime.RegularHours));
 			}
 
 			objEmployee.CurrentEmployeeTime = EmployeeTime.Update(objEmployee.CurrentEmployeeTime);
@@ -322,10 +322,10 @@ public class Employee: BaseBusinessObject
 
 		double tempDailyTotal = 0;
 		double tempWeeklyTotal = 0;
-		int i = 0;
+		int previousDay = 0;
 		foreach (EmployeeTime objET in colEmployeeTime) {
 			//it's a different day
-			if (!(i == objET.TimeIn.Subtract(settings.WeeklyStart(startTime)).Days)) {
+			if (!(previousDay == objET.TimeIn.Subtract(settings.WeeklyStart(startTime)).Days)) {
 				tempDailyTotal = 0;
 			}
 			if (objET.TimeIn >= startTime) {
@@ -341,10 +341,10 @@ public class Employee: BaseBusinessObject
 				//Weekly OT
 				if (settings.OTWeeklyEnabled & (objET.RegularHours + tempWeeklyTotal) > settings.OTWeekly) {
 					//Make it so it does not go over the set weekly amount.
-                    double orginalP1Regular = objET.RegularHours;
+                    double originalRegularHours = objET.RegularHours;
 
 					objET.RegularHours = settings.OTWeekly - tempWeeklyTotal;
-					objET.OTHours = (objET.OTHours + (orginalP1Regular - objET.RegularHours));
+					objET.OTHours = (objET.OTHours + (originalRegularHours - objET.RegularHours));
 				}
 				//log totals
 				tempDailyTotal = (tempDailyTotal + objET.RegularHours);
@@ -355,7 +355,7 @@ public class Employee: BaseBusinessObject
 				tempDailyTotal = (tempDailyTotal + objET.RegularHours);
 				tempWeeklyTotal = (tempWeeklyTotal + objET.RegularHours);
 			}
-			i = objET.TimeIn.Subtract(settings.WeeklyStart(startTime)).Days;
+			previousDay = objET.TimeIn.Subtract(settings.WeeklyStart(startTime)).Days;
 		}
 		return true;
 	}

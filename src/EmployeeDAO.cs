@@ -31,9 +31,9 @@ internal class EmployeeDAO : BaseDAO
     employee.Comment = reader.GetValue(reader.GetOrdinal("EmployeeComment")) as string;
     employee.HourlyPayRate = (reader.GetValue(reader.GetOrdinal("EmployeeHourlyPayRate")) as double?).GetValueOrDefault();
     employee.OTHourlyPayRate = (reader.GetValue(reader.GetOrdinal("EmployeeOTHourlyPayRate")) as double?).GetValueOrDefault();
-    string str = reader.GetValue(reader.GetOrdinal("EmployeePIN")) as string;
-    if (str != null && str.Length > 0)
-      employee.PIN = Encryption.DecryptString_Aes(str, "KEY_PLACEHOLDER1");
+    string encryptedPin = reader.GetValue(reader.GetOrdinal("EmployeePIN")) as string;
+    if (encryptedPin != null && encryptedPin.Length > 0)
+      employee.PIN = Encryption.DecryptString_Aes(encryptedPin, "KEY_PLACEHOLDER1");
     employee.RegularHoursWeekly = (reader.GetValue(reader.GetOrdinal("EmployeeRegularHoursWeekly")) as double?).GetValueOrDefault();
     employee.RegularHoursDaily = (reader.GetValue(reader.GetOrdinal("EmployeeRegularHoursDaily")) as double?).GetValueOrDefault();
     employee.Disabled = (reader.GetValue(reader.GetOrdinal("EmployeeDisabled")) as bool?).GetValueOrDefault();
@@ -93,12 +93,12 @@ internal class EmployeeDAO : BaseDAO
     BaseDAO.DataReader = BaseDAO.ExecuteReader(stringBuilder.ToString(), arrayList);
     while (BaseDAO.DataReader.Read())
     {
-      Employee fromReader = EmployeeDAO.GetFromReader(BaseDAO.DataReader);
-      fromReader.CurrentEmployeeTime = EmployeeTimeDAO.GetFromReader(BaseDAO.DataReader);
-      fromReader.Department = DepartmentDAO.GetFromReader(BaseDAO.DataReader);
-      fromReader.CurrentEmployeeTime.Job = JobDAO.GetFromReader(BaseDAO.DataReader);
-      fromReader.CurrentEmployeeTime.PayType = PayTypeDAO.GetFromReader(BaseDAO.DataReader);
-      observableCollection.Add(fromReader);
+      Employee employee = EmployeeDAO.GetFromReader(BaseDAO.DataReader);
+      employee.CurrentEmployeeTime = EmployeeTimeDAO.GetFromReader(BaseDAO.DataReader);
+      employee.Department = DepartmentDAO.GetFromReader(BaseDAO.DataReader);
+      employee.CurrentEmployeeTime.Job = JobDAO.GetFromReader(BaseDAO.DataReader);
+      employee.CurrentEmployeeTime.PayType = PayTypeDAO.GetFromReader(BaseDAO.DataReader);
+      observableCollection.Add(employee);
     }
     if (BaseDAO.DataReader != null && !BaseDAO.DataReader.IsClosed)
       BaseDAO.DataReader.Close();
@@ -233,9 +233,9 @@ internal class EmployeeDAO : BaseDAO
     }
     else
     {
-      OleDbParameter parameter1 = new OleDbParameter("@ID", OleDbType.Numeric);
-      parameter1.Value = item.ID;
-      arrayList.Add(parameter1);
+      OleDbParameter idParameter = new OleDbParameter("@ID", OleDbType.Numeric);
+      idParameter.Value = item.ID;
+      arrayList.Add(idParameter);
       string query = "Update Employee Set CurrentEmployeeTimeID = @CurrentEmployeeTimeID, DepartmentID = @DepartmentID, FirstName = @FirstName, EmployeeCompanyID = @EmployeeCompanyID, LastName = @LastName, Address = @Address, City = @City, State = @State, Zip = @Zip, HomePhone = @HomePhone, MobilePhone = @MobilePhone, SSN = @SSN, Email = @Email, BirthDate = @BirthDate, HireDate = @HireDate, HourlyPayRate = @HourlyPayRate, OTHourlyPayRate = @OTHourlyPayRate, PIN = @PIN, Disabled = @Disabled, Comment = @Comment Where ID = @ID";
       BaseDAO.ExecuteNonQuery(query, arrayList);
     }

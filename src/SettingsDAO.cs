@@ -9,10 +9,10 @@ internal class SettingsDAO : BaseDAO
     protected internal static Settings GetFromReader(OleDbDataReader reader)
     {
         Settings item = new Settings();
-        string temp = reader.GetValue(reader.GetOrdinal("SettingsAdminPIN")) as string;
-        if(temp != null && temp.Length > 0)
+        string encryptedAdminPin = reader.GetValue(reader.GetOrdinal("SettingsAdminPIN")) as string;
+        if(encryptedAdminPin != null && encryptedAdminPin.Length > 0)
         {
-            item.AdminPIN = Encryption.DecryptString_Aes(temp, "SETTINGS_KEY_016");
+            item.AdminPIN = Encryption.DecryptString_Aes(encryptedAdminPin, "SETTINGS_KEY_016");
         }
         else
         {

@@ -256,12 +256,12 @@ namespace EmployeeTimePunch
                 // reload.
                 _RefreshDateTime = DateTime.Now;
 
-                object emp = null;
+                object previousEmployee = null;
                 // The selected item is captured before ItemsSource is replaced, because replacing
                 // it clears the grid's selection.
                 if (dgEmployees.SelectedItems.Count > 0)
                 {
-                    emp = dgEmployees.SelectedItems[0];
+                    previousEmployee = dgEmployees.SelectedItems[0];
                 }
 
                 if (chkHideWorkGroups.IsChecked == true)
@@ -284,16 +284,16 @@ namespace EmployeeTimePunch
                     // Only the first row of each group shows its name. For example, groups Office,
                     // Office, Shop give true, false, true, and the cell template hides the text
                     // where ShowDepartmentName is false.
-                    foreach(Employee emp2 in _Employees)
+                    foreach(Employee employee in _Employees)
                     {
-                        if (emp2.DepartmentDepartment == lastDepartment)
+                        if (employee.DepartmentDepartment == lastDepartment)
                         {
-                            emp2.ShowDepartmentName = false;
+                            employee.ShowDepartmentName = false;
                         }
                         else
                         {
-                            emp2.ShowDepartmentName = true;
-                            lastDepartment = emp2.DepartmentDepartment;
+                            employee.ShowDepartmentName = true;
+                            lastDepartment = employee.DepartmentDepartment;
                         }
                     }
 
@@ -304,9 +304,9 @@ namespace EmployeeTimePunch
                 // Tries to re-select the previous employee, found by ID among the new objects. With
                 // no previous selection, the first row is chosen, which fires SelectionChanged and
                 // fills the details pane.
-                if (emp != null)
+                if (previousEmployee != null)
                 {
-                    dgEmployees.SelectedItem = _Employees.FirstOrDefault(x => x.ID == ((Employee)emp).ID);
+                    dgEmployees.SelectedItem = _Employees.FirstOrDefault(x => x.ID == ((Employee)previousEmployee).ID);
                 }
                 else
                 {
@@ -765,14 +765,14 @@ namespace EmployeeTimePunch
                 {
                     System.Windows.MessageBox.Show("There is a problem with the database, please change the database on the data tab to a valid database file.");
 
-                    dlgSettings dlgSettings2 = new dlgSettings();
-                    dlgSettings2._SettingsLocal = SettingsLocal.Load();
+                    dlgSettings dlgSettings = new dlgSettings();
+                    dlgSettings._SettingsLocal = SettingsLocal.Load();
 
-                    bool? result = dlgSettings2.ShowDialog();
+                    bool? result = dlgSettings.ShowDialog();
 
                     if (result == true)
                     {
-                        SettingsLocal.Update(dlgSettings2._SettingsLocal);
+                        SettingsLocal.Update(dlgSettings._SettingsLocal);
                         _Settings = Settings.Load();
 
                         BindData();
