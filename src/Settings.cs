@@ -332,11 +332,8 @@ public class Settings : BaseBusinessObject
         // Cuts the database path at its last backslash and appends ETPImages with a trailing
         // backslash, so C:\Data\punch.db yields C:\Data\ETPImages\; DatabaseLocation is evaluated
         // twice, once for the text and once for the cut position.
-        string result = null;
-
         // set images folder to the same location as the database
-        result = DatabaseLocation().Substring(0, DatabaseLocation().LastIndexOf("\\")) + "\\ETPImages\\";
-        return result;
+        return DatabaseLocation().Substring(0, DatabaseLocation().LastIndexOf("\\")) + "\\ETPImages\\";
     }
 
     public DateTime DailyStart(DateTime time)
@@ -360,7 +357,7 @@ public class Settings : BaseBusinessObject
 
         // Only the date is taken from the shifted time; the time of day comes from DailyStartTime,
         // as in DailyStart.
-        return Convert.ToDateTime(time.AddDays((double)offset * -1).ToShortDateString() + " " + DailyStartTime.ToShortTimeString());
+        return Convert.ToDateTime(time.AddDays(offset * -1).ToShortDateString() + " " + DailyStartTime.ToShortTimeString());
 
 
     }
@@ -439,8 +436,6 @@ public class Settings : BaseBusinessObject
                     // 08:00 gives 32 and is kept.
                     if (calcValue != Math.Truncate(calcValue))
                     {
-                        // divide with remainder .99999    
-                        decimal test = Convert.ToDecimal(time.Ticks / interval.Ticks);
                         // The long division truncates before the +1 is added, which gives the next
                         // whole interval.
                         calcValue = (Math.Truncate(Convert.ToDecimal(time.Ticks / interval.Ticks))) + 1;

@@ -85,7 +85,7 @@ namespace EmployeeTimePunch
                 //show the form
                 if (_DlgEmployeeTime.ShowDialog() == true)
                 {
-                    _EmployeeTime = EmployeeTime.Update(_DlgEmployeeTime.EmployeeTime);
+                    EmployeeTime.Update(_DlgEmployeeTime.EmployeeTime);
                     if (_DlgEmployeeTime.chkManualHours.IsChecked != true)
                     {
                         Employee.ResetHourTotals(_DlgEmployeeTime.EmployeeTime.EmployeeID, _DlgEmployeeTime.EmployeeTime.TimeIn);
@@ -130,7 +130,7 @@ namespace EmployeeTimePunch
             if (_DlgEmployeeTime.ShowDialog() == true)
             {
                 //remember the dialog can change ...
-                EmployeeTime _EmployeeTime = EmployeeTime.Insert(_DlgEmployeeTime.EmployeeTime);
+                EmployeeTime.Insert(_DlgEmployeeTime.EmployeeTime);
                 if (_DlgEmployeeTime.chkManualHours.IsChecked != true)
                 {
                     Employee.ResetHourTotals(_DlgEmployeeTime.EmployeeTime.EmployeeID, _DlgEmployeeTime.EmployeeTime.TimeIn);

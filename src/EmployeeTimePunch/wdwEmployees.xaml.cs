@@ -74,7 +74,7 @@ namespace EmployeeTimePunch
                  * since we didn't bind the dialog directly to the object, without risking editing data the user doesn't want to 
                  * save at this point, we update the whole object so we don't have to hand write all the updates to relevant fields in the Collection  
                 */
-                _Employee = Employee.Update(_DlgEmployee.Employee);
+                Employee.Update(_DlgEmployee.Employee);
                 this.BindData();
                 CheckFreeEdition();
             }
@@ -122,7 +122,7 @@ namespace EmployeeTimePunch
             if (_dlgEmployee.ShowDialog() == true)
             {
                 //remember the dialog can change ...
-                Employee _Employee = Employee.Insert(_dlgEmployee.Employee);
+                Employee.Insert(_dlgEmployee.Employee);
                 BindData();
                 CheckFreeEdition();
             }
