@@ -57,7 +57,7 @@ namespace EmployeeTimePunch
                  cboRoundingDirection.Items.Add("Up");
                  cboRoundingDirection.Items.Add("Down");
 
-                // Casts each RoundingEnum member to int to match the stored number; a number
+                // Casts each RoundingDirections member to int to match the stored number; a number
                 // matching no case leaves no item selected.
                 switch (_Settings.RoundingDirection)
                 {

@@ -13,7 +13,7 @@ public class SettingsTests : TestDatabase
             s.CompanyName = "Acme";
             s.OTDailyEnabled = true;
             s.OTDaily = 7.5;
-            s.WeeklyStartDay = 3;
+            s.WeeklyStartDay = (int)Settings.WeekDays.Wednesday;
             s.DailyStartTime = new DateTime(1899, 12, 30, 6, 0, 0);
         });
 
@@ -22,7 +22,7 @@ public class SettingsTests : TestDatabase
         Assert.Equal("Acme", loaded.CompanyName);
         Assert.True(loaded.OTDailyEnabled);
         Assert.Equal(7.5, loaded.OTDaily);
-        Assert.Equal(3, loaded.WeeklyStartDay);
+        Assert.Equal((int)Settings.WeekDays.Wednesday, loaded.WeeklyStartDay);
         Assert.Equal(6, loaded.DailyStartTime.Hour);
     }
 
